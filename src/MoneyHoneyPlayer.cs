@@ -431,7 +431,7 @@ public class MoneyHoneyPlayer : MonoBehaviour
                 this.CEO[0].SetActive(false);
                 this.Judge[0].SetActive(false);
                 this.NBA[0].SetActive(false);
-                this.FootballP[1].SetActive(false);
+                this.FootballP[1].SetActive(true);
                 this.CEO[1].SetActive(true);
                 this.Judge[1].SetActive(true);
                 this.Judge[2].SetActive(true);
