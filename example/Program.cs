@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Program
@@ -33,9 +34,10 @@ public static class Program
                     default: Console.WriteLine(Program.Usage); continue;
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                Console.WriteLine(Program.Usage);
+                // A fault in the game's own code is reported, as the engine's log would; anything else is a typing slip.
+                Console.WriteLine(e is TargetInvocationException ? "error: " + e.InnerException.Message : Program.Usage);
                 continue;
             }
             Console.WriteLine(Program.State(scene));
