@@ -362,13 +362,15 @@ namespace UnityEngine
 
         private static readonly float halfHeight = (float)Math.Tan(30.0 * Math.PI / 180.0);
 
+        private static readonly float halfWidth = Camera.halfHeight * Camera.pixelWidth / Camera.pixelHeight;
+
         public static Camera main
         {
             get
             {
                 foreach (GameObject gameObject in PlayerLoop.objects)
                 {
-                    if (gameObject.tag == "MainCamera" && gameObject.activeSelf && gameObject.GetComponent<Camera>() != null)
+                    if (gameObject.tag == "MainCamera" && gameObject.activeSelf)
                     {
                         return gameObject.GetComponent<Camera>();
                     }
@@ -382,18 +384,16 @@ namespace UnityEngine
         /// </summary>
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
-            float halfWidth = Camera.halfHeight * Camera.pixelWidth / Camera.pixelHeight;
-            float x = (position.x / Camera.pixelWidth * 2f - 1f) * halfWidth * position.z;
+            float x = (position.x / Camera.pixelWidth * 2f - 1f) * Camera.halfWidth * position.z;
             float y = (position.y / Camera.pixelHeight * 2f - 1f) * Camera.halfHeight * position.z;
             return this.transform.position + new Vector3(x, y, position.z);
         }
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
-            float halfWidth = Camera.halfHeight * Camera.pixelWidth / Camera.pixelHeight;
             Vector3 eye = this.transform.position;
             float z = position.z - eye.z;
-            float x = ((position.x - eye.x) / (halfWidth * z) + 1f) / 2f * Camera.pixelWidth;
+            float x = ((position.x - eye.x) / (Camera.halfWidth * z) + 1f) / 2f * Camera.pixelWidth;
             float y = ((position.y - eye.y) / (Camera.halfHeight * z) + 1f) / 2f * Camera.pixelHeight;
             return new Vector3(x, y, z);
         }
