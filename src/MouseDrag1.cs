@@ -5,10 +5,10 @@ public class MouseDrag1 : MonoBehaviour
 {
     private void OnMouseDrag()
     {
-        // Not used; the position is worked out from the mouse alone.
+        // The object's screen point; its z is the depth the object is kept at while dragged.
         Vector3 vector = Camera.main.WorldToScreenPoint(base.gameObject.transform.position);
         base.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
-        // Overwrites the line above; with z 0 the projected point sits at the camera plane.
-        base.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, 0f, 0f));
+        // Overwrites the line above; the mouse is projected at the object's own depth.
+        base.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, vector.z));
     }
 }

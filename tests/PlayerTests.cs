@@ -237,10 +237,12 @@ public class PlayerTests
     }
 
     [Fact]
-    public void MouseDragPutsTheObjectWhereTheCameraProjectsTheMouse()
+    public void MouseDragKeepsTheObjectUnderTheCursorAtItsDepth()
     {
         this.scene.Mouse(300f, 200f);
-        Assert.Equal(Camera.main.ScreenToWorldPoint(new Vector3(300f, 0f, 0f)), this.scene.drag.transform.position);
-        Assert.Equal(new Vector3(0f, 10f, -10f), this.scene.drag.transform.position);
+        Vector3 screen = Camera.main.WorldToScreenPoint(this.scene.drag.transform.position);
+        Assert.Equal(5f, this.scene.drag.transform.position.z);
+        Assert.Equal(300f, screen.x, 3);
+        Assert.Equal(200f, screen.y, 3);
     }
 }
