@@ -4,10 +4,8 @@ using Dreamteck.Splines;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x02000012 RID: 18
 public class MoneyHoneyPlayer : MonoBehaviour
 {
-    // Token: 0x04000028 RID: 40
     public static MoneyHoneyPlayer instance;
 
     /// <summary>
@@ -15,79 +13,54 @@ public class MoneyHoneyPlayer : MonoBehaviour
     /// </summary>
     public GameObject MoneyParent;
 
-    // Token: 0x04000033 RID: 51
     public Animator[] PlayerAnim;
 
-    // Token: 0x04000034 RID: 52
     public SplineFollower spline;
 
-    // Token: 0x04000035 RID: 53
     public GameObject taptostart;
 
-    // Token: 0x04000037 RID: 55
     public GameObject plus2Text;
 
-    // Token: 0x04000038 RID: 56
     public GameObject plus5Text;
 
-    // Token: 0x04000039 RID: 57
     public GameObject plus10Text;
 
-    // Token: 0x0400003A RID: 58
     public GameObject minus10Text;
 
-    // Token: 0x0400003B RID: 59
     public GameObject minus2Text;
 
-    // Token: 0x0400003C RID: 60
     public GameObject minus5Text;
 
-    // Token: 0x0400003D RID: 61
     public GameObject plus20Text;
 
-    // Token: 0x04000048 RID: 72
     public GameObject minus20Text;
 
-    // Token: 0x0400002B RID: 43
     public GameObject[] Dresses;
 
-    // Token: 0x0400002C RID: 44
     public GameObject[] otherPlayers;
 
-    // Token: 0x0400002D RID: 45
     public GameObject[] Astronault;
 
-    // Token: 0x0400002E RID: 46
     public GameObject[] CEO;
 
-    // Token: 0x0400002F RID: 47
     public GameObject[] FootballP;
 
-    // Token: 0x04000030 RID: 48
     public GameObject[] Judge;
 
-    // Token: 0x04000031 RID: 49
     public GameObject[] NBA;
 
-    // Token: 0x04000032 RID: 50
     public GameObject[] President;
 
-    // Token: 0x04000036 RID: 54
     public GameObject[] Rapper;
 
-    // Token: 0x0400003E RID: 62
     public GameObject[] Swat;
 
-    // Token: 0x0400003F RID: 63
     public GameObject[] Thief;
 
-    // Token: 0x04000040 RID: 64
     public ParticleSystem cashParticleWin;
 
-    // Token: 0x04000041 RID: 65
     public ParticleSystem cashParticleLoose;
 
-    // Token: 0x04000042 RID: 66
     public ParticleSystem DressChangeParticle;
 
     /// <summary>
@@ -100,10 +73,8 @@ public class MoneyHoneyPlayer : MonoBehaviour
     /// </summary>
     public ParticleSystem mudfx;
 
-    // Token: 0x04000043 RID: 67
     public TextMesh statusText;
 
-    // Token: 0x04000044 RID: 68
     public Text totalCash;
 
     /// <summary>
@@ -116,37 +87,26 @@ public class MoneyHoneyPlayer : MonoBehaviour
     /// </summary>
     public GameObject[] bag;
 
-    // Token: 0x04000045 RID: 69
     public Image gaugeImg;
 
-    // Token: 0x04000046 RID: 70
     public int TotalCash;
 
-    // Token: 0x04000047 RID: 71
     public int levelCash;
 
-    // Token: 0x0400004E RID: 78
     public bool isCash;
 
-    // Token: 0x04000049 RID: 73
     public bool allBody;
 
-    // Token: 0x0400004A RID: 74
     public bool firsttouch;
 
-    // Token: 0x0400004C RID: 76
     private bool isComplete;
 
-    // Token: 0x0400004F RID: 79
     public float startpoint;
 
-    // Token: 0x0400004D RID: 77
     public float yvalue;
 
-    // Token: 0x04000050 RID: 80
     private float mousex;
 
-    // Token: 0x04000051 RID: 81
     private Vector3 direction;
 
     /// <summary>
@@ -158,14 +118,12 @@ public class MoneyHoneyPlayer : MonoBehaviour
 
     public GameObject finishGirl;
 
-    // Token: 0x06000024 RID: 36 RVA: 0x000030B9 File Offset: 0x000012B9
     private void Awake()
     {
         // Single-instance hook; a later Awake on another player overwrites it.
         MoneyHoneyPlayer.instance = this;
     }
 
-    // Token: 0x06000025 RID: 37 RVA: 0x000030C4 File Offset: 0x000012C4
     private void Start()
     {
         // Start leaves the runner standing (followSpeed 0) until PlayGame sets the speed.
@@ -193,7 +151,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         this.finishGirl.SetActive(false);
     }
 
-    // Token: 0x06000026 RID: 38 RVA: 0x000031A9 File Offset: 0x000013A9
     public void PlayGame()
     {
         // The steering offset is not reset here, so any sideways offset left over stays in place.
@@ -214,7 +171,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         this.levelCash = 0;
     }
 
-    // Token: 0x06000027 RID: 39 RVA: 0x00003290 File Offset: 0x00001490
     private void Update()
     {
         // Rewritten every frame, so the "$" suffix overrides the plain number written by the gate
@@ -518,7 +474,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         }
     }
 
-    // Token: 0x06000028 RID: 40 RVA: 0x00003C70 File Offset: 0x00001E70
     private void OnTriggerExit(Collider other)
     {
         // Leaving the mud stops the effect; OnTriggerStay restarts it every step while still
@@ -1150,7 +1105,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         }
     }
 
-    // Token: 0x06000029 RID: 41 RVA: 0x00004224 File Offset: 0x00002424
     private IEnumerator WinparticleWait()
     {
         this.cashParticleWin.Play();
@@ -1169,7 +1123,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x0600002A RID: 42 RVA: 0x0000422C File Offset: 0x0000242C
     private IEnumerator down()
     {
         // After 0.08 s this sets a fixed local height; the same holds for the three height
@@ -1179,7 +1132,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x0600002B RID: 43 RVA: 0x00004234 File Offset: 0x00002434
     private IEnumerator downtohip()
     {
         yield return new WaitForSeconds(0.08f);
@@ -1187,7 +1139,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x0600002C RID: 44 RVA: 0x0000423C File Offset: 0x0000243C
     private IEnumerator downtopelvis()
     {
         yield return new WaitForSeconds(0.08f);
@@ -1195,7 +1146,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x0600002D RID: 45 RVA: 0x00004244 File Offset: 0x00002444
     private IEnumerator backtofull()
     {
         yield return new WaitForSeconds(0.08f);
@@ -1203,7 +1153,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x0600002E RID: 46 RVA: 0x0000424C File Offset: 0x0000244C
     private IEnumerator CashWait()
     {
         this.cashParticleWin.Play();
@@ -1214,7 +1163,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         yield break;
     }
 
-    // Token: 0x0600002F RID: 47 RVA: 0x00004254 File Offset: 0x00002454
     private IEnumerator GameFinishWait()
     {
         // Set before the wait so steering and the wealth updates stop at once.

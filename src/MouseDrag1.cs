@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Token: 0x02000007 RID: 7
 public class MouseDrag1 : MonoBehaviour
 {
     private void OnMouseDrag()
