@@ -293,7 +293,7 @@ public class MoneyHoneyPlayer : MonoBehaviour
                 this.statusText.color = Color.cyan;
                 this.gaugeImg.color = Color.cyan;
                 // Gauge scales at 0.002 per dollar in this band; e.g. 299 gives about 0.6.
-                this.gaugeImg.fillAmount = (float)levelCash * 0.002f;
+                this.gaugeImg.fillAmount = levelCash * 0.002f;
                 this.FootballP[3].SetActive(false);
                 this.CEO[3].SetActive(false);
                 this.Judge[4].SetActive(false);
@@ -337,7 +337,7 @@ public class MoneyHoneyPlayer : MonoBehaviour
                 this.statusText.color = Color.cyan;
                 this.gaugeImg.color = Color.cyan;
                 // The same 0.002 scale; 450 gives a fill of 0.9.
-                this.gaugeImg.fillAmount = (float)this.levelCash * 0.002f;
+                this.gaugeImg.fillAmount = this.levelCash * 0.002f;
                 this.FootballP[1].SetActive(false);
                 this.CEO[1].SetActive(false);
                 this.Judge[1].SetActive(false);
@@ -381,7 +381,7 @@ public class MoneyHoneyPlayer : MonoBehaviour
                 this.gaugeImg.color = Color.cyan;
                 // The scale jumps to 0.003, so 451 gives about 1.35; Image fillAmount is clamped
                 // to 1, so the gauge shows full.
-                this.gaugeImg.fillAmount = (float)this.levelCash * 0.003f;
+                this.gaugeImg.fillAmount = this.levelCash * 0.003f;
                 this.President[3].SetActive(false);
                 this.FootballP[0].SetActive(false);
                 this.CEO[0].SetActive(false);
@@ -415,7 +415,7 @@ public class MoneyHoneyPlayer : MonoBehaviour
                 this.statusText.text = "富裕";
                 this.statusText.color = Color.cyan;
                 this.gaugeImg.color = Color.cyan;
-                this.gaugeImg.fillAmount = (float)this.levelCash * 0.003f;
+                this.gaugeImg.fillAmount = this.levelCash * 0.003f;
                 this.President[1].SetActive(false);
                 this.President[3].SetActive(true);
                 this.FootballP[0].SetActive(true);
@@ -446,7 +446,7 @@ public class MoneyHoneyPlayer : MonoBehaviour
                 this.statusText.color = Color.cyan;
                 // Only this band turns the gauge black.
                 this.gaugeImg.color = Color.black;
-                this.gaugeImg.fillAmount = (float)levelCash * 0.003f;
+                this.gaugeImg.fillAmount = levelCash * 0.003f;
                 this.President[0].SetActive(false);
                 this.President[1].SetActive(true);
                 return;
@@ -468,7 +468,7 @@ public class MoneyHoneyPlayer : MonoBehaviour
                 this.statusText.text = "富裕";
                 this.statusText.color = Color.cyan;
                 this.gaugeImg.color = Color.cyan;
-                this.gaugeImg.fillAmount = (float)this.levelCash * 0.003f;
+                this.gaugeImg.fillAmount = this.levelCash * 0.003f;
                 this.President[0].SetActive(true);
             }
         }
