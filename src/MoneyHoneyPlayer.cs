@@ -1112,7 +1112,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         // them.
         yield return new WaitForSeconds(0.3f);
         this.cashParticleWin.Stop();
-        yield break;
     }
 
     private IEnumerator loseparticleWait()
@@ -1120,7 +1119,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         this.cashParticleLoose.Play();
         yield return new WaitForSeconds(0.3f);
         this.cashParticleLoose.Stop();
-        yield break;
     }
 
     private IEnumerator down()
@@ -1129,28 +1127,24 @@ public class MoneyHoneyPlayer : MonoBehaviour
         // coroutines below.
         yield return new WaitForSeconds(0.08f);
         base.transform.localPosition = new Vector3(base.transform.localPosition.x, -0.358f, base.transform.localPosition.z);
-        yield break;
     }
 
     private IEnumerator downtohip()
     {
         yield return new WaitForSeconds(0.08f);
         base.transform.localPosition = new Vector3(base.transform.localPosition.x, -0.531f, base.transform.localPosition.z);
-        yield break;
     }
 
     private IEnumerator downtopelvis()
     {
         yield return new WaitForSeconds(0.08f);
         base.transform.localPosition = new Vector3(base.transform.localPosition.x, -0.809f, base.transform.localPosition.z);
-        yield break;
     }
 
     private IEnumerator backtofull()
     {
         yield return new WaitForSeconds(0.08f);
         base.transform.localPosition = new Vector3(base.transform.localPosition.x, -0.044f, base.transform.localPosition.z);
-        yield break;
     }
 
     private IEnumerator CashWait()
@@ -1160,7 +1154,6 @@ public class MoneyHoneyPlayer : MonoBehaviour
         this.levelCash++;
         yield return new WaitForSeconds(0.3f);
         this.cashParticleWin.Stop();
-        yield break;
     }
 
     private IEnumerator GameFinishWait()
@@ -1177,6 +1170,5 @@ public class MoneyHoneyPlayer : MonoBehaviour
         // The runner keeps moving through the 1 s camera sequence, then stops.
         this.spline.followSpeed = 0f;
         UiManager.instance.LevelComplete();
-        yield break;
     }
 }
