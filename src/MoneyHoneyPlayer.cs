@@ -107,7 +107,7 @@ public class MoneyHoneyPlayer : MonoBehaviour
 
     private float mousex;
 
-    private Vector3 direction;
+    private Vector3 offset;
 
     /// <summary>
     /// Active during the run; the finish sequence swaps it for finishCam.
@@ -194,10 +194,10 @@ public class MoneyHoneyPlayer : MonoBehaviour
             this.mousex = Mathf.Clamp(this.mousex, -8f, 8f);
             // Offsets build up frame by frame, so the player stays where the finger last left
             // them.
-            direction = direction + new Vector3(this.mousex, 0f, 0f);
+            offset = offset + new Vector3(this.mousex, 0f, 0f);
             // The total offset is held within ±8 units of the spline centre.
-            direction = new Vector3(Mathf.Clamp(direction.x, -8f, 8f), 0f, 0f);
-            spline.motion.offset = direction;
+            offset = new Vector3(Mathf.Clamp(offset.x, -8f, 8f), 0f, 0f);
+            spline.motion.offset = offset;
         }
         // Wealth bands are checked in order; early returns mean at most one band from 1..99 upward
         // applies per frame.
